@@ -280,12 +280,12 @@ public class Game : MonoBehaviour {
 		// a destroyed villager.
 		if (player1.humans.Contains(human)) {
 
-			// Selection moves on before removal; otherwise the selected index could point past the
-			// shrunk list.
+			// Selection moves on before removal, and Player.Remove keeps the index on the selected
+			// villager in the shrunk list.
 			if (human.Selected)
 				player1.SelectNext();
 
-			player1.humans.Remove(human);
+			player1.Remove(human);
 		}
 
 		if (player2.humans.Contains(human)) {
@@ -293,7 +293,7 @@ public class Game : MonoBehaviour {
 			if (human.Selected)
 				player2.SelectNext();
 
-			player2.humans.Remove(human);
+			player2.Remove(human);
 		}
 
 		allHumans.Remove(human);

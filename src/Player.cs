@@ -19,6 +19,15 @@ public class Player : MonoBehaviour {
 		SelectHumanIdx((selectedHumanIdx + 1) % humans.Count);
 	}
 
+	/// <summary>
+	/// Keeps the index on the selected villager once another is gone from the list.
+	/// </summary>
+	public void Remove (Human human) {
+		var selected = selectedHuman;
+		humans.Remove(human);
+		selectedHumanIdx = humans.IndexOf(selected);
+	}
+
 	void Start () {
 
 		selectedHuman.Selected = true;
