@@ -93,17 +93,17 @@ public class JobTests {
 		Assert.Contains("sound: music 0.4", Load("Game"));
 		var game = Game.instance;
 		Cheating(() => {
-		Run("40.5 LeftControl");
-		Assert.False(game.daylight);
-		Assert.True(game.ritualArea.BonfireOn);
-		Assert.InRange(game.sunlight.intensity, 0.7f, 0.8f);
-		Run("2.5 LeftControl");
-		Assert.Equal(0, game.sunlight.intensity);
-		Assert.Equal(0.66f, game.night.color.a, 3);
-		Assert.Contains("sound: music 0.4", Run("17.5 LeftControl"));
-		Assert.Equal(2, game.dayNum);
-		Assert.True(game.daylight);
-		Assert.False(game.ritualArea.BonfireOn);
+			Run("40.5 LeftControl");
+			Assert.False(game.daylight);
+			Assert.True(game.ritualArea.BonfireOn);
+			Assert.InRange(game.sunlight.intensity, 0.7f, 0.8f);
+			Run("2.5 LeftControl");
+			Assert.Equal(0, game.sunlight.intensity);
+			Assert.Equal(0.66f, game.night.color.a, 3);
+			Assert.Contains("sound: music 0.4", Run("17.5 LeftControl"));
+			Assert.Equal(2, game.dayNum);
+			Assert.True(game.daylight);
+			Assert.False(game.ritualArea.BonfireOn);
 		});
 	}
 
@@ -209,13 +209,13 @@ public class JobTests {
 		Load("Game");
 		var game = Game.instance;
 		Cheating(() => {
-		for (int frame = 0; frame < 61 * 30; frame++) {
-			Cheater.forceDry = Cheater.forceRain = true;
-			Engine.Frame(Program.kFrame);
-		}
-		Assert.Equal(-3, game.waterLevel);
-		Assert.True(game.srDrought.enabled);
-		Assert.Equal(0.2f, game.srDrought.color.a, 3);
+			for (int frame = 0; frame < 61 * 30; frame++) {
+				Cheater.forceDry = Cheater.forceRain = true;
+				Engine.Frame(Program.kFrame);
+			}
+			Assert.Equal(-3, game.waterLevel);
+			Assert.True(game.srDrought.enabled);
+			Assert.Equal(0.2f, game.srDrought.color.a, 3);
 		});
 	}
 
@@ -225,20 +225,20 @@ public class JobTests {
 		Load("Game");
 		var game = Game.instance;
 		Cheating(() => {
-		Run("0.7 Vertical1=-1 Vertical2=-1 LeftControl");
-		Run("0.1 X LeftControl");
-		Run("0.7 Vertical1=-1 LeftControl");
-		Run("37 LeftControl");
-		Assert.Equal(6, game.allHumans.Count);
-		var sounds = Run("4 LeftControl");
-		Assert.Contains("sound: chant2 0.7", sounds);
-		Assert.False(Alive("villager1-2"));
-		Assert.True(Alive("villager1-0"));
-		Assert.Equal(0, game.waterLevel);
-		Assert.True(game.ritualArea.goBurnedBody.activeSelf);
-		Assert.True(Get<Animator>("villager1-0").bools["Dancing"]);
-		Run("18 LeftControl");
-		Assert.False(game.ritualArea.goBurnedBody.activeSelf);
+			Run("0.7 Vertical1=-1 Vertical2=-1 LeftControl");
+			Run("0.1 X LeftControl");
+			Run("0.7 Vertical1=-1 LeftControl");
+			Run("37 LeftControl");
+			Assert.Equal(6, game.allHumans.Count);
+			var sounds = Run("4 LeftControl");
+			Assert.Contains("sound: chant2 0.7", sounds);
+			Assert.False(Alive("villager1-2"));
+			Assert.True(Alive("villager1-0"));
+			Assert.Equal(0, game.waterLevel);
+			Assert.True(game.ritualArea.goBurnedBody.activeSelf);
+			Assert.True(Get<Animator>("villager1-0").bools["Dancing"]);
+			Run("18 LeftControl");
+			Assert.False(game.ritualArea.goBurnedBody.activeSelf);
 		});
 	}
 
@@ -247,21 +247,21 @@ public class JobTests {
 		Load("Game");
 		var game = Game.instance;
 		Cheating(() => {
-		Run("0.1 X LeftControl");
-		Run("0.7 Vertical1=-1 Vertical2=-1 LeftControl");
-		Run("0.1 C LeftControl");
-		Run("41 LeftControl");
-		Assert.Equal(6, game.allHumans.Count);
-		Run("0.7 Vertical1=-1 LeftControl");
-		Run("2.1 LeftControl");
-		Assert.False(Alive("villager1-0"));
-		Run("4 LeftControl");
-		Assert.Equal(5, game.allHumans.Count);
-		var selected = game.player1.humans.Single(h => h.Selected);
-		var x = selected.transform.position.x;
-		Run("0.5 Horizontal1=1 LeftControl");
-		Assert.Equal("villager1-2", selected.gameObject.name);
-		Assert.True(selected.transform.position.x > x + 2);
+			Run("0.1 X LeftControl");
+			Run("0.7 Vertical1=-1 Vertical2=-1 LeftControl");
+			Run("0.1 C LeftControl");
+			Run("41 LeftControl");
+			Assert.Equal(6, game.allHumans.Count);
+			Run("0.7 Vertical1=-1 LeftControl");
+			Run("2.1 LeftControl");
+			Assert.False(Alive("villager1-0"));
+			Run("4 LeftControl");
+			Assert.Equal(5, game.allHumans.Count);
+			var selected = game.player1.humans.Single(h => h.Selected);
+			var x = selected.transform.position.x;
+			Run("0.5 Horizontal1=1 LeftControl");
+			Assert.Equal("villager1-2", selected.gameObject.name);
+			Assert.True(selected.transform.position.x > x + 2);
 		});
 	}
 
@@ -276,7 +276,7 @@ public class JobTests {
 		goat.transform.position = new Vector3(6, -1);
 		Run("0.1");
 		Assert.True(goat.returningToCenter);
-		Run("4");
+		Run("2");
 		Assert.False(goat.returningToCenter);
 	}
 
