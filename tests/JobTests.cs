@@ -226,14 +226,19 @@ public class JobTests {
 		var game = Game.instance;
 		Cheating(() => {
 			Run("0.7 Vertical1=-1 Vertical2=-1 LeftControl");
+			Run("0.1 N LeftControl");
+			Run("0.7 Vertical2=-1 LeftControl");
 			Run("0.1 X LeftControl");
-			Run("0.7 Vertical1=-1 LeftControl");
 			Run("37 LeftControl");
 			Assert.Equal(6, game.allHumans.Count);
 			var sounds = Run("4 LeftControl");
 			Assert.Contains("sound: chant2 0.7", sounds);
-			Assert.False(Alive("villager1-2"));
+			Assert.False(Alive("villager1-1"));
 			Assert.True(Alive("villager1-0"));
+			var next = Get<Human>("villager1-2");
+			Assert.True(next.Selected);
+			Run("0.5 Horizontal1=1 LeftControl");
+			Assert.True(next.transform.position.x > 1);
 			Assert.Equal(0, game.waterLevel);
 			Assert.True(game.ritualArea.goBurnedBody.activeSelf);
 			Assert.True(Get<Animator>("villager1-0").bools["Dancing"]);
