@@ -4,10 +4,10 @@ using UnityEngine.UI;
 
 public class Game : MonoBehaviour {
 
-	SFX __sfx;
+	SFX sfx;
 
 	public static void PlaySfx(string name) {
-		instance.__sfx.play_sfx(name);
+		instance.sfx.play_sfx(name);
 	}
 
 	/// <summary>
@@ -75,7 +75,7 @@ public class Game : MonoBehaviour {
 	}
 
 	void Start () {
-		__sfx = this.GetComponent<SFX>();
+		sfx = this.GetComponent<SFX>();
 		ritualArea = FindObjectOfType<RitualArea>();
 		goRain = psRain.gameObject;
 		nextRainTurnTime = Time.time + kRainTurnDuration;
