@@ -95,7 +95,7 @@ public class Game : MonoBehaviour {
 	public int waterLevel;
 	bool rain;
 
-	bool cacaDeMierda = false;
+	bool musicStarted = false;
 
 	/// <summary>
 	/// Setting the same value again is ignored, so the bonfire is only toggled on a real change.
@@ -140,8 +140,8 @@ public class Game : MonoBehaviour {
 
 	void Update () {
 
-		if (!cacaDeMierda) {
-			cacaDeMierda = true;
+		if (!musicStarted) {
+			musicStarted = true;
 			PlaySfx("music");
 		}
 			
