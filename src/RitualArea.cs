@@ -49,9 +49,9 @@ public class RitualArea : Area {
 		bonfireLight.intensity = 0;
 		goBurnedBody.SetActive(false);
 
-		var knc = Color.white;
-		knc.a = 0;
-		srBonfire.color = knc;
+		var colour = Color.white;
+		colour.a = 0;
+		srBonfire.color = colour;
 	}
 
 	float targetBonfireIntensity;
